@@ -9,7 +9,7 @@ namespace System.Data.Extracting
         public static void SaveToExcel(DataTable dt, string path)
         {
             var workbook = new Workbook();
-            var sheet = workbook.Worksheets.Add(dt.TableName ?? "Worksheet 1");
+            var sheet = workbook.Worksheets.Add(dt.TableName == string.Empty ? "Worksheet 1" : dt.TableName);
             
             //Title
             var header = sheet.Table.Rows.Add();
@@ -26,9 +26,8 @@ namespace System.Data.Extracting
                 foreach (var itemData in item.ItemArray)
                 {
                     string data;
-                    // Every non-null value must already be a string, or this cast throws. DBNull
-                    // becomes an empty cell.
-                    data = itemData.GetType().Equals(typeof(DBNull)) ? string.Empty : (string)itemData;
+                    // Each value is written as its text. DBNull becomes an empty cell.
+                    data = itemData.GetType().Equals(typeof(DBNull)) ? string.Empty : itemData.ToString();
                     row.Cells.Add(data);
                 }                               
             }

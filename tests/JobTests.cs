@@ -1,0 +1,44 @@
+using System;
+using System.Data;
+using System.Data.Extracting;
+using System.Data.Extracting.Office;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Xunit;
+
+public class JobTests
+{
+    [Fact]
+    public void SavesCaptionsThenText()
+    {
+        var dt = new DataTable();
+        dt.Columns.Add("n", typeof(int)).Caption = "N";
+        dt.Columns.Add("s");
+        dt.Rows.Add(7, DBNull.Value);
+        var path = Path.GetTempFileName();
+        ExcelManager.SaveToExcel(dt, path);
+        XNamespace ss = "urn:schemas-microsoft-com:office:spreadsheet";
+        var sheet = XElement.Load(path).Element(ss + "Worksheet");
+        Assert.Equal("Worksheet 1", (string)sheet.Attribute(ss + "Name"));
+        Assert.Equal(new[] { "N", "s", "7", "" }, sheet.Descendants(ss + "Data").Select(d => d.Value));
+    }
+
+    [Fact]
+    public void ReadsSheetByName()
+    {
+        var table = new ExcelManager().GetDataSet("People", "../../../people.xls").Tables[0];
+        Assert.Equal("30", table.Rows[0]["Age"]);
+        Assert.True(table.Rows[1].IsNull("Age"));
+    }
+
+    [Fact]
+    public void LoadsCsv()
+    {
+        var path = Path.GetTempFileName();
+        File.WriteAllLines(path, new[] { "a;b", "1;2", "3" });
+        var table = new CsvManager(path, ";").DataTable;
+        Assert.Equal("2", table.Rows[0]["b"]);
+        Assert.True(table.Rows[1].IsNull("b"));
+    }
+}
