@@ -10,6 +10,15 @@ using Xunit;
 public class JobTests
 {
     [Fact]
+    public void ListsEachEmailOnce()
+    {
+        var path = Path.GetTempFileName();
+        File.WriteAllText(path, "<a href=\"mailto:b@x.org\">b@x.org</a>, a@y.x.com. c at x.org");
+        var list = new DataExtractor(new Uri(path), DataTypes.Email).GetExtractedResults();
+        Assert.Equal(new[] { "Email b@x.org", "Email a@y.x.com" }, list.Select(i => i.GroupName + " " + i.Value));
+    }
+
+    [Fact]
     public void SavesCaptionsThenText()
     {
         var dt = new DataTable();

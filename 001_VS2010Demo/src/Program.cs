@@ -9,7 +9,7 @@ namespace VS2010Demo
         static void Main(string[] args)
         {
             // Only e-mail addresses are requested from this page.
-            DataExtractor ex = new DataExtractor(new Uri(@"http://usergroup.example/"), DataTypes.Email);
+            DataExtractor ex = new DataExtractor(new Uri(args.Length > 0 ? args[0] : @"http://usergroup.example/"), DataTypes.Email);
             List<ExtractedItemInfo> list = ex.GetExtractedResults();
 
             foreach (ExtractedItemInfo info in list)
