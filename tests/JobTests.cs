@@ -45,9 +45,9 @@ public class JobTests
     public void LoadsCsv()
     {
         var path = Path.GetTempFileName();
-        File.WriteAllLines(path, new[] { "a;b", "1;2", "3" });
+        File.WriteAllLines(path, new[] { "a;b;c", "1;;3", "4" });
         var table = new CsvManager(path, ";").DataTable;
-        Assert.Equal("2", table.Rows[0]["b"]);
+        Assert.Equal("3", table.Rows[0]["c"]);
         Assert.True(table.Rows[1].IsNull("b"));
     }
 }

@@ -57,9 +57,14 @@ namespace System.Data.Extracting
             da.SelectCommand = cmd;
             DataSet dt = new DataSet();
 
-            da.Fill(dt);
-
-            conn.Close();
+            try
+            {
+                da.Fill(dt);
+            }
+            finally
+            {
+                conn.Close();
+            }
 
             return dt;
         }

@@ -25,8 +25,7 @@ namespace System.Data.Extracting.Office
                     var line = lines[i];
                     if (i == 0)
                     {
-                        // Empty entries are dropped, so consecutive separators yield no column.
-                        var columns = line.Split(new string[] { separator }, StringSplitOptions.RemoveEmptyEntries);
+                        var columns = line.Split(new string[] { separator }, StringSplitOptions.None);
 
                         foreach (var column in columns)
                         {
@@ -35,7 +34,7 @@ namespace System.Data.Extracting.Office
                     }
                     else
                     {
-                        var row = line.Split(new string[] { separator }, StringSplitOptions.RemoveEmptyEntries);
+                        var row = line.Split(new string[] { separator }, StringSplitOptions.None);
                         var dataRow = output.NewRow();
 
                         // A line with more fields than the header has columns makes this
