@@ -55,18 +55,18 @@ namespace System.Data.Extracting
 
 
             da.SelectCommand = cmd;
-            DataSet dt = new DataSet();
+            DataSet ds = new DataSet();
 
             try
             {
-                da.Fill(dt);
+                da.Fill(ds);
             }
             finally
             {
                 conn.Close();
             }
 
-            return dt;
+            return ds;
         }
     }
 }
